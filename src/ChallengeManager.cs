@@ -60,21 +60,23 @@ public class ChallengeManager
     private void LoadChallenges()
     {
         ChallengeTrackList = new List<Level>();
+        foreach (string key in new[] { PlayerPrefsConstants.CHALLENGE_TRACK_1_UNLOCKED, PlayerPrefsConstants.CHALLENGE_TRACK_2_UNLOCKED, PlayerPrefsConstants.CHALLENGE_TRACK_3_UNLOCKED })
+        {
+            ChallengeTrackList.Add(new Level(key, SaveGame.GetInt(key, LOCKED)));
+        }
     }
 
     private void LoadChallengeGameObjects()
     {
         challengeGameObjects = new List<GameObject>();
         challengeGameObjects.Add(GameObject.Find("World1").gameObject.transform.Find("Levels").gameObject.transform.Find("MenuItemChallenge1").gameObject);
-        // The object for world 1 is at index 0, but this activates index 1 and reads track 1 from
-        // a list that is never filled.
-        challengeGameObjects[1].SetActive(isChallengeUnlocked(1));
+        challengeGameObjects[0].SetActive(isChallengeUnlocked(1));
 
         challengeGameObjects.Add(GameObject.Find("World2").gameObject.transform.Find("Levels").gameObject.transform.Find("MenuItemChallenge1").gameObject);
-        challengeGameObjects[2].SetActive(isChallengeUnlocked(2));
+        challengeGameObjects[1].SetActive(isChallengeUnlocked(2));
 
         challengeGameObjects.Add(GameObject.Find("World3").gameObject.transform.Find("Levels").gameObject.transform.Find("MenuItemChallenge1").gameObject);
-        challengeGameObjects[3].SetActive(isChallengeUnlocked(3));
+        challengeGameObjects[2].SetActive(isChallengeUnlocked(3));
     }
 
     private void LoadUnlockableObstacleGameObjects()

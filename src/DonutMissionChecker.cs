@@ -37,6 +37,14 @@ public class DonutMissionChecker : MissionChecker
         timeSinceLastProgressSound = 0.0f;
     }
 
+    void Update()
+    {
+        if (currentState == CURRENT_STATE.FADING)
+        {
+            UpdateFading();
+        }
+    }
+
     public void SetState(CURRENT_STATE newState)
     {
         currentState = newState;

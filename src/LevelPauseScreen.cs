@@ -129,7 +129,7 @@ public class LevelPauseScreen : MonoBehaviour {
 			InitText();
 		
 		GameModeText.text = GameModeLabel;
-		LevelTypeText.text = LevelLabel;
+		LevelTypeText.text = Localization.getString(LevelLabel);
 	}
 
 	public void Toggle()

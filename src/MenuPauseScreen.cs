@@ -319,7 +319,7 @@ public class MenuPauseScreen : MonoBehaviour
     }
 
     /// <summary>
-    /// This never restores Time.timeScale. Callers set it back themselves, or it stays at 0.001.
+    /// Time.timeScale goes back to 1 once the hide animation has ended.
     /// </summary>
     IEnumerator Hide()
     {
@@ -334,6 +334,7 @@ public class MenuPauseScreen : MonoBehaviour
         PauseScreen.gameObject.SetActive(false);
         ControlSchemeManager.EnableDefaultMap(true);
         pauseScreenAnimation.DisableBlur();
+        Time.timeScale = 1.0f;
         // The gear display is shown only with a manual transmission.
         if (!PlayerManager.isTransmissionAutomatic)
         {
@@ -414,7 +415,7 @@ public class MenuPauseScreen : MonoBehaviour
 
     public void NavigateToMenu()
     {
-        // timeScale is restored here because Hide never does it.
+        // timeScale is restored here because the menu is left without Hide.
         AutoFade.LoadLevel(3, 0.9f, 1.0f, Color.white);
         Time.timeScale = 1.0f;
         VibrationSingleton.instance.UnPause();

@@ -1,0 +1,20 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Writes the current event's challenge to "PreGame/Challenge".
+/// </summary>
+public class EventChallengeDisplayer
+{
+    public void Refresh(bool hasPlayed)
+    {
+        Leaderboard leaderboard = (Leaderboard)SaveGame.GetInt(PlayerPrefsConstants.PLAYER_PREFS_CURRENT_LEADERBOARD_ENUM);
+        string challenge = "Challenge: " + EventChallengeManager.GetChallengeScore(leaderboard) + " " + Localization.getString("txt_pts");
+        if (hasPlayed)
+        {
+            bool passed = SaveGame.GetInt(EventChallengeProgress.GetPassedKey(leaderboard), 0) == 1;
+            challenge += passed ? " - passed" : " - not passed";
+        }
+        GameObject.Find("PreGame/Challenge").GetComponent<Text>().text = challenge;
+    }
+}

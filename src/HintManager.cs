@@ -1,0 +1,7 @@
+public class HintManager
+{
+    public enum HintSpecialType
+    {
+        None
+    }
+}

@@ -1,0 +1,40 @@
+/// <summary>
+/// One member per entry of LeaderboardTypes.k_LeaderboardNames, in the same order; the saved ints
+/// and the keys built from the names depend on it.
+/// </summary>
+public enum Leaderboard
+{
+    Drifting,
+    BonusBlocks,
+    ClippingPoints,
+    Donuts,
+    SpinZones,
+    Nagano,
+    Sendai,
+    Sapporo,
+    Chiba,
+    Fukuoka,
+    Saitama,
+    Hiroshima,
+    Sakai,
+    Okayama,
+    Hamamatsu,
+    Osaka,
+    Nagoya,
+    Yokohama,
+    Kobe,
+    Kyoto,
+    Tokyo,
+    Yamaguchi,
+    Kochi,
+    Suzuka,
+    MountHotaka,
+    MountHaruna,
+    MountKasa,
+    MountNikko,
+    MountKzumo,
+    MountNaeba,
+    MountAka,
+    MountHokuchin,
+    MountHotakadake,
+}
