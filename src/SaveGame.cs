@@ -81,6 +81,9 @@ public static class SaveGame
     public static void DeleteSave()
     {
         Values.Clear();
-        File.Delete(FilePath);
+        if (File.Exists(FilePath))
+        {
+            File.Delete(FilePath);
+        }
     }
 }
