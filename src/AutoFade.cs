@@ -20,9 +20,7 @@ public class AutoFade : MonoBehaviour
         {
             if (!instance)
             {
-                GameObject fadeObject = new GameObject("AutoFade");
-                DontDestroyOnLoad(fadeObject);
-                instance = fadeObject.AddComponent<AutoFade>();
+                instance = KeptObject.Create<AutoFade>("AutoFade");
             }
             return instance;
         }

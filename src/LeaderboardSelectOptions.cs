@@ -41,30 +41,21 @@ public class LeaderboardSelectOptions : Option
     }
 
     /// <summary>
-    /// Stores the game mode as PreGameScreen.SetInfo reads it: 0 drift, 1 driftkhana, 2 mountain,
-    /// 3 tutorial, 5 midnight.
+    /// The game mode that PreGameScreen.SetInfo reads for each ModeSelectOptions mode: 3 tutorial,
+    /// 0 drift, 1 driftkhana, 2 mountain, 5 midnight.
+    /// </summary>
+    private static readonly int[] SAVED_GAME_MODES = { 3, 0, 1, 2, 5 };
+
+    /// <summary>
+    /// The tutorial has no leaderboard, so only its game mode is saved.
     /// </summary>
     public override void Save()
     {
         UIStateCache.EventScreenEventIndex = index;
-        switch (modeSelectOption.selectedMode)
+        SaveGame.SetInt(PlayerPrefsConstants.GAME_MODE, SAVED_GAME_MODES[modeSelectOption.selectedMode]);
+        if (modeSelectOption.selectedMode != ModeSelectOptions.Tutorial)
         {
-            case ModeSelectOptions.Tutorial:
-                SaveGame.SetInt(PlayerPrefsConstants.GAME_MODE, 3);
-                return;
-            case ModeSelectOptions.Drift_Track:
-                SaveGame.SetInt(PlayerPrefsConstants.GAME_MODE, 0);
-                break;
-            case ModeSelectOptions.Driftkhana:
-                SaveGame.SetInt(PlayerPrefsConstants.GAME_MODE, 1);
-                break;
-            case ModeSelectOptions.Mtn_Drift:
-                SaveGame.SetInt(PlayerPrefsConstants.GAME_MODE, 2);
-                break;
-            case ModeSelectOptions.Night_Drift:
-                SaveGame.SetInt(PlayerPrefsConstants.GAME_MODE, 5);
-                break;
+            SaveGame.SetInt(PlayerPrefsConstants.PLAYER_PREFS_CURRENT_LEADERBOARD_ENUM, (int)events[index]);
         }
-        SaveGame.SetInt(PlayerPrefsConstants.PLAYER_PREFS_CURRENT_LEADERBOARD_ENUM, (int)events[index]);
     }
 }

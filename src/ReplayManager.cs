@@ -45,9 +45,7 @@ public class ReplayManager : MonoBehaviour
     {
         if (!instance)
         {
-            GameObject replayObject = new GameObject("ReplayManager");
-            DontDestroyOnLoad(replayObject);
-            instance = replayObject.AddComponent<ReplayManager>();
+            instance = KeptObject.Create<ReplayManager>("ReplayManager");
         }
         return instance;
     }

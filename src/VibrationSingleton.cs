@@ -21,9 +21,7 @@ public class VibrationSingleton : MonoBehaviour
         {
             if (!instanceValue)
             {
-                GameObject vibrationObject = new GameObject("VibrationSingleton");
-                DontDestroyOnLoad(vibrationObject);
-                instanceValue = vibrationObject.AddComponent<VibrationSingleton>();
+                instanceValue = KeptObject.Create<VibrationSingleton>("VibrationSingleton");
                 instanceValue.Init();
             }
             return instanceValue;

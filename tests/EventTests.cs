@@ -3,7 +3,6 @@ using Rewired;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using UnityStandardAssets.ImageEffects;
 using Xunit;
 
 public class EventTests : SceneHost
@@ -31,15 +30,8 @@ public class EventTests : SceneHost
     /// <summary>The event scene: car, pre-game screens, pause, countdown, game over, replay.</summary>
     private void BuildEvent(bool start = true)
     {
-        GameObject audio = Obj("AudioSingleton");
-        audio.AddComponent<AudioSource>();
-        audio.AddComponent<AudioSource>();
-        audio.AddComponent<AudioSingleton>();
-        GameObject camera = Obj("MainCamera");
-        camera.tag = "MainCamera";
-        camera.AddComponent<Camera>();
-        camera.AddComponent<BlurOptimized>();
-        camera.AddComponent<AudioLowPassFilter>();
+        BuildAudioSingleton();
+        BuildMainCamera();
         car = Obj("PlayerCar");
         car.AddComponent<Rigidbody>();
         Add<Text>("GearDisplay");

@@ -1,7 +1,6 @@
 using Rewired;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityStandardAssets.ImageEffects;
 using Xunit;
 
 public class FreeRoamTests : SceneHost
@@ -19,15 +18,8 @@ public class FreeRoamTests : SceneHost
     /// <summary>The free-roam scene: car, camera, spawn points, pause overlay, cutscene, gates.</summary>
     private void BuildFreeRoam()
     {
-        GameObject audio = Obj("AudioSingleton");
-        audio.AddComponent<AudioSource>();
-        audio.AddComponent<AudioSource>();
-        audio.AddComponent<AudioSingleton>();
-        GameObject camera = Obj("MainCamera");
-        camera.tag = "MainCamera";
-        camera.AddComponent<Camera>();
-        camera.AddComponent<BlurOptimized>();
-        camera.AddComponent<AudioLowPassFilter>();
+        BuildAudioSingleton();
+        BuildMainCamera();
 
         car = Obj("PlayerCar");
         car.tag = "Car";

@@ -14,11 +14,10 @@ public class MenuTests : SceneHost
     /// <summary>The kept "AudioSingleton" object with its sources, song displayer and managers.</summary>
     private void BuildAudio()
     {
-        GameObject audio = Obj("AudioSingleton");
+        GameObject audio = BuildAudioSingleton();
         Obj("AudioSingleton/SongDisplayer");
-        music = audio.AddComponent<AudioSource>();
-        effects = audio.AddComponent<AudioSource>();
-        audio.AddComponent<AudioSingleton>();
+        music = audio.GetComponentsInChildren<AudioSource>()[0];
+        effects = audio.GetComponentsInChildren<AudioSource>()[1];
         audio.AddComponent<MusicAudioManager>();
         audio.AddComponent<SettingsManager>();
         Add<AudioSource>("AudioForUI");

@@ -58,6 +58,25 @@ public abstract class SceneHost : IDisposable
         return Obj(path).AddComponent<T>();
     }
 
+    /// <summary>The kept "AudioSingleton" object with its music and effects sources.</summary>
+    protected GameObject BuildAudioSingleton()
+    {
+        GameObject audio = Obj("AudioSingleton");
+        audio.AddComponent<AudioSource>();
+        audio.AddComponent<AudioSource>();
+        audio.AddComponent<AudioSingleton>();
+        return audio;
+    }
+
+    protected void BuildMainCamera()
+    {
+        GameObject camera = Obj("MainCamera");
+        camera.tag = "MainCamera";
+        camera.AddComponent<Camera>();
+        camera.AddComponent<UnityStandardAssets.ImageEffects.BlurOptimized>();
+        camera.AddComponent<AudioLowPassFilter>();
+    }
+
     protected static void Run(float seconds)
     {
         EngineLoop.Run(seconds, FRAME);
