@@ -31,12 +31,6 @@ namespace UnityEngine
             go.transform.root.gameObject.kept = true;
         }
 
-        public static void Destroy(Object target)
-        {
-            if (target is GameObject go)
-                go.DestroyNow();
-        }
-
         public static T[] FindObjectsOfType<T>() where T : Object
         {
             return GameObject.all.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().ToArray();
@@ -181,7 +175,7 @@ namespace UnityEngine
         public void SendMessage(string methodName, object value = null) { gameObject.SendMessage(methodName, value); }
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal readonly List<Transform> children = new List<Transform>();
         private Transform parentValue;
@@ -244,8 +238,6 @@ namespace UnityEngine
                 foreach (Transform t in child.SelfAndDescendants())
                     yield return t;
         }
-
-        public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
     }
 
     public class RectTransform : Transform
@@ -503,10 +495,8 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None, Backspace, Tab, Return, Escape, Space,
+        Return, Escape, Space,
         A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-        Alpha0, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-        UpArrow, DownArrow, RightArrow, LeftArrow,
     }
 
     public static class Input
@@ -656,8 +646,7 @@ namespace UnityEngine
 
     public class ParticleSystem : Component
     {
-        public bool isPlaying { get; private set; }
-        public void Play() { isPlaying = true; }
+        public void Play() { }
     }
 
     public class AudioClip : Object { }
@@ -666,14 +655,12 @@ namespace UnityEngine
     {
         public float volume = 1;
         public bool mute;
-        public AudioClip clip;
-        public AudioClip lastOneShot;
 
         public bool isPlaying { get; private set; }
 
         public void Play() { isPlaying = true; }
         public void Stop() { isPlaying = false; }
-        public void PlayOneShot(AudioClip shot) { lastOneShot = shot; }
+        public void PlayOneShot(AudioClip shot) { }
     }
 
     public class AudioLowPassFilter : Behaviour { }

@@ -45,12 +45,7 @@ namespace UnityEngine.EventSystems
             }
         }
 
-        public GameObject currentSelectedGameObject { get; private set; }
-
-        public void SetSelectedGameObject(GameObject selected, BaseEventData pointer = null)
-        {
-            currentSelectedGameObject = selected;
-        }
+        public void SetSelectedGameObject(GameObject selected, BaseEventData pointer = null) { }
     }
 
     public class BaseEventData { }
