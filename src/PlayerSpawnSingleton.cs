@@ -47,9 +47,14 @@ public class PlayerSpawnSingleton
         float nearestDistance = float.MaxValue;
         for (int i = 0; i < worldLocations.Count; i++)
         {
-            if (worldLocations[i] != null && Vector3.Distance(carPosition, worldLocations[i].position) < nearestDistance)
+            if (worldLocations[i] == null)
             {
-                nearestDistance = Vector3.Distance(carPosition, worldLocations[i].position);
+                continue;
+            }
+            float distance = Vector3.Distance(carPosition, worldLocations[i].position);
+            if (distance < nearestDistance)
+            {
+                nearestDistance = distance;
                 nearest = i + 1;
             }
         }
