@@ -8,7 +8,7 @@ public class EventChallengeDisplayer
 {
     public void Refresh(bool hasPlayed)
     {
-        Leaderboard leaderboard = (Leaderboard)SaveGame.GetInt(PlayerPrefsConstants.PLAYER_PREFS_CURRENT_LEADERBOARD_ENUM);
+        Leaderboard leaderboard = LevelData.GetCurrentLeaderboard();
         string challenge = "Challenge: " + EventChallengeManager.GetChallengeScore(leaderboard) + " " + Localization.getString("txt_pts");
         if (hasPlayed)
         {

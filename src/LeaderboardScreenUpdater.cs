@@ -54,7 +54,7 @@ public class LeaderboardScreenUpdater : MonoBehaviour
 
     public void StateChanged()
     {
-        UpdateRankAndLeaderboardCountInfo(CurrentLeaderboard(), true);
+        UpdateRankAndLeaderboardCountInfo(LevelData.GetCurrentLeaderboard(), true);
     }
 
     /// <summary>
@@ -63,7 +63,7 @@ public class LeaderboardScreenUpdater : MonoBehaviour
     public void OnEnterScreen()
     {
         Text text = GetComponent<Text>();
-        Platform.Get().DownloadLeaderboard(CurrentLeaderboard(), LeaderboardTypes.LeaderboardFilter.Global, (entries, count) =>
+        Platform.Get().DownloadLeaderboard(LevelData.GetCurrentLeaderboard(), LeaderboardTypes.LeaderboardFilter.Global, (entries, count) =>
         {
             string lines = string.Empty;
             foreach (LeaderboardTypes.LeaderboardEntry entry in entries)
@@ -72,10 +72,5 @@ public class LeaderboardScreenUpdater : MonoBehaviour
             }
             text.text = lines;
         });
-    }
-
-    private static Leaderboard CurrentLeaderboard()
-    {
-        return (Leaderboard)SaveGame.GetInt(PlayerPrefsConstants.PLAYER_PREFS_CURRENT_LEADERBOARD_ENUM);
     }
 }

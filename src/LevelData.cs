@@ -78,8 +78,16 @@ public static class LevelData
         return TUTORIAL_TRACK;
     }
 
+    /// <summary>
+    /// The event chosen on the event screen.
+    /// </summary>
+    public static Leaderboard GetCurrentLeaderboard()
+    {
+        return (Leaderboard)SaveGame.GetInt(PlayerPrefsConstants.PLAYER_PREFS_CURRENT_LEADERBOARD_ENUM);
+    }
+
     private static string GetCurrentLeaderboardString()
     {
-        return LeaderboardTypes.k_LeaderboardNamesForDisplay[SaveGame.GetInt(PlayerPrefsConstants.PLAYER_PREFS_CURRENT_LEADERBOARD_ENUM)];
+        return LeaderboardTypes.k_LeaderboardNamesForDisplay[(int)GetCurrentLeaderboard()];
     }
 }

@@ -13,7 +13,7 @@ public class LevelManager
 
     public LevelManager()
     {
-        leaderboardEnum = (Leaderboard)SaveGame.GetInt(PlayerPrefsConstants.PLAYER_PREFS_CURRENT_LEADERBOARD_ENUM);
+        leaderboardEnum = LevelData.GetCurrentLeaderboard();
         playerManager = new PlayerManager();
         pointsManager = new PointsManager(playerManager, leaderboardEnum);
         screenManager = new ScreenManager();

@@ -20,16 +20,16 @@ public class PointsManager
         this.leaderboard = leaderboard;
     }
 
+    /// <summary>
+    /// LevelManager calls this only while the round runs.
+    /// </summary>
     public void Update()
     {
-        if (GameStates.currentState == GameStates.CURRENT_STATE.RUNNING)
+        Transform car = playerManager.PlayerObject.transform;
+        float sideways = Mathf.Abs(car.InverseTransformDirection(playerManager.PlayerObject.GetComponent<Rigidbody>().velocity).x);
+        if (sideways > MIN_SIDEWAYS_SPEED)
         {
-            Transform car = playerManager.PlayerObject.transform;
-            float sideways = Mathf.Abs(car.InverseTransformDirection(playerManager.PlayerObject.GetComponent<Rigidbody>().velocity).x);
-            if (sideways > MIN_SIDEWAYS_SPEED)
-            {
-                totalPoints += sideways * POINTS_PER_SPEED * Time.deltaTime;
-            }
+            totalPoints += sideways * POINTS_PER_SPEED * Time.deltaTime;
         }
     }
 

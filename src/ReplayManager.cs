@@ -68,7 +68,8 @@ public class ReplayManager : MonoBehaviour
         if (CurrentState == ReplayState.Recording && GameStates.currentState == GameStates.CURRENT_STATE.RUNNING)
         {
             roundTime += Time.deltaTime;
-            recording.keys.Add(new KeyFrame { time = roundTime, position = Car().position, rotation = Car().rotation });
+            Transform car = Car();
+            recording.keys.Add(new KeyFrame { time = roundTime, position = car.position, rotation = car.rotation });
             if (ghostCar)
             {
                 MoveAlong(ghostCar.transform, pendingGhostData, roundTime);
