@@ -1,15 +1,15 @@
 using UnityEngine;
 
 /// <summary>
-/// The missions of world N: one of each kind, saved under "WORLD_N_DRIFT" and so on, with the
-/// completed count under "WORLD_N_COMPLETED_MISSIONS".
+/// The missions of world N: one of each kind that an object in the world completes, saved under
+/// "WORLD_N_DRIFT" and so on, with the completed count under "WORLD_N_COMPLETED_MISSIONS".
 /// </summary>
 public class NumberedWorldMissionManager : WorldMissionManager
 {
     public NumberedWorldMissionManager(int worldNumber)
     {
         CURRENT_WORLD_CONSTANT = worldNumber;
-        TOTAL_NUMBER_OF_MISSIONS = 5;
+        TOTAL_NUMBER_OF_MISSIONS = 4;
 
         GameObject countDisplay = GameObject.Find("World" + worldNumber + "MissionCount");
         if (countDisplay != null)
@@ -20,6 +20,11 @@ public class NumberedWorldMissionManager : WorldMissionManager
 
         LoadMissions();
         completedMissions = SaveGame.GetInt(Key("COMPLETED_MISSIONS"), 0);
+        if (missionDisplayText != null)
+        {
+            missionDisplayText.text = string.Empty + (TOTAL_NUMBER_OF_MISSIONS - completedMissions);
+            CheckAllMissionsComplete();
+        }
     }
 
     private string Key(string name)
@@ -53,9 +58,12 @@ public class NumberedWorldMissionManager : WorldMissionManager
         driftMissionList.Add(new DriftMission(Key("DRIFT"), Saved("DRIFT")));
     }
 
+    /// <summary>
+    /// No object in a world completes a spin mission, so a world holds none and
+    /// TOTAL_NUMBER_OF_MISSIONS counts the other four.
+    /// </summary>
     public override void LoadSpinMissions()
     {
-        spinMissionList.Add(new SpinMission(Key("SPIN"), Saved("SPIN")));
     }
 
     public override void LoadDonutMissions()

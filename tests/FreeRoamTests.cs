@@ -142,7 +142,7 @@ public class FreeRoamTests : SceneHost
         Assert.False(cutscene.isAnimating || cutscene.Buddah.activeSelf || cutscene.PC_Controls_Left.activeSelf);
         Assert.Equal(1, SaveGame.GetInt(PlayerPrefsConstants.NEW_TUTORIAL_CUTSCENE_PLAYED));
         Assert.Equal("World1", Shown("WorldLabel"));
-        Assert.Equal("0 | 5 missions", Shown("MissionsComplete"));
+        Assert.Equal("0 | 4 missions", Shown("MissionsComplete"));
         Assert.Equal("0 | 5 events", Shown("EventChallengesComplete"));
         Run(2.5f);
         Assert.Equal("HideWorldInfo", Obj("OverworldPauseOverlay/Canvas").GetComponent<Animator>().lastTrigger);
@@ -155,7 +155,7 @@ public class FreeRoamTests : SceneHost
         BuildFreeRoam();
         Run(3.0f);
         car.transform.position = SpawnPosition(2) + new Vector3(40, 0, 0);
-        WorldManager.missionManager.world_2_MissionManager.completedMissions = 5;
+        WorldManager.missionManager.world_2_MissionManager.completedMissions = 4;
         ReInput.players.GetPlayer(0).PressButton("Start");
         Run(0.5f);
         Assert.True(Obj("OverworldPauseOverlay/Canvas").activeSelf);
@@ -219,8 +219,8 @@ public class FreeRoamTests : SceneHost
         drift.SendMessage("OnTriggerEnter", carCollider);
         WorldMissionManager world = WorldManager.missionManager.world_1_MissionManager;
         Assert.Equal(1, world.completedMissions);
-        Assert.Equal("4", Obj("World1MissionCount").GetComponent<TextMesh>().text);
-        Assert.Equal("Missions 1|5", Text("Bonus"));
+        Assert.Equal("3", Obj("World1MissionCount").GetComponent<TextMesh>().text);
+        Assert.Equal("Missions 1|4", Text("Bonus"));
         Run(1.5f);
         Assert.True(Obj("Drift/Text").GetComponent<TextMesh>().color.a <= 0);
     }
@@ -235,15 +235,21 @@ public class FreeRoamTests : SceneHost
         }
     }
 
+    private DonutMissionChecker DonutZoneWithTheWheelsSpinning()
+    {
+        DonutMissionChecker donut = Checker<DonutMissionChecker>("Donut", "DONUT");
+        donut.textDisplay = Obj("Donut/Text").GetComponent<TextMesh>();
+        car.GetComponent<Axles>().allWheels[0].slipVelo = 5;
+        car.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 13);
+        return donut;
+    }
+
     [Fact]
     public void DonutDrainsAfterLeavingResetsOnAHardHitAndCompletesAfterAFullSpin()
     {
         SkipTutorial();
         BuildFreeRoam();
-        DonutMissionChecker donut = Checker<DonutMissionChecker>("Donut", "DONUT");
-        donut.textDisplay = Obj("Donut/Text").GetComponent<TextMesh>();
-        car.GetComponent<Axles>().allWheels[0].slipVelo = 5;
-        car.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 13);
+        DonutMissionChecker donut = DonutZoneWithTheWheelsSpinning();
 
         donut.SendMessage("OnTriggerEnter", carCollider);
         Spin(donut, 91);
@@ -264,40 +270,77 @@ public class FreeRoamTests : SceneHost
         Assert.Equal(1, WorldManager.missionManager.world_1_MissionManager.completedMissions);
     }
 
+    private SwagMissionChecker[] SwagPieces()
+    {
+        SwagMissionChecker[] pieces = new SwagMissionChecker[5];
+        for (int piece = 0; piece < 5; piece++)
+            pieces[piece] = Checker<SwagMissionChecker>("Swag" + piece, "SWAG");
+        return pieces;
+    }
+
     [Fact]
-    public void FifthMissionCompletesTheWorldAndOpensTheNextGateAndStatesSurviveAReload()
+    public void PlayingEveryZoneAndFindingFiveSwagPiecesCompletesTheWorldAndOpensTheNextGate()
     {
         SkipTutorial();
         BuildFreeRoam();
         Assert.True(Obj("Gate2/Collider").activeSelf);
+        Checker<JumpMissionChecker>("Jump", "JUMP").SendMessage("OnTriggerEnter", carCollider);
+        DriftMissionChecker drift = Checker<DriftMissionChecker>("Drift", "DRIFT");
+        car.transform.rotation = Quaternion.Euler(0, 90, 0);
+        car.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, -8.5f);
+        drift.SendMessage("OnTriggerEnter", carCollider);
+        DonutMissionChecker donut = DonutZoneWithTheWheelsSpinning();
+        donut.SendMessage("OnTriggerEnter", carCollider);
+        Spin(donut, 181);
         WorldMissionManager world = WorldManager.missionManager.world_1_MissionManager;
-        JumpMissionChecker jump = Checker<JumpMissionChecker>("Jump", "JUMP");
-        jump.SendMessage("OnTriggerEnter", carCollider);
-        world.UnlockDriftMission("WORLD_1_DRIFT");
-        world.UnlockSpinMission("WORLD_1_SPIN");
-        world.UnlockDonutMission("WORLD_1_DONUT");
-        for (int piece = 1; piece <= 4; piece++)
-            world.IncrementSwagMission("WORLD_1_SWAG");
-        Assert.Equal("Found 4|5", Text("Bonus"));
-        Assert.Equal(4, world.completedMissions);
+        Assert.Equal(3, world.completedMissions);
+        Assert.Equal("1", Obj("World1MissionCount").GetComponent<TextMesh>().text);
 
-        world.IncrementSwagMission("WORLD_1_SWAG");
-        world.IncrementSwagMission("WORLD_1_SWAG");
-        world.UnlockJumpMission("WORLD_1_JUMP");
-        Assert.Equal(5, world.completedMissions);
+        SwagMissionChecker[] pieces = SwagPieces();
+        for (int piece = 0; piece < 4; piece++)
+        {
+            pieces[piece].SendMessage("OnTriggerEnter", carCollider);
+            Assert.Equal("Found " + (piece + 1) + "|5", Text("Bonus"));
+            Assert.False(pieces[piece].gameObject.activeSelf);
+        }
+        pieces[4].SendMessage("OnTriggerEnter", carCollider);
+        Assert.Equal(4, world.completedMissions);
+        Assert.Equal(1, SaveGame.GetInt(PlayerPrefsConstants.WORLD_2_IS_UNLOCKED));
         Assert.Equal("Begin", Obj("WorldUnlocking").GetComponent<Animator>().lastTrigger);
         Assert.Equal("Go", Obj("Gate2/Bridge").GetComponent<Animator>().lastTrigger);
         Assert.False(Obj("Gate2/Collider").activeSelf);
+        Run(5.0f);
+        ReInput.players.GetPlayer(0).PressButton("Start");
+        Run(0.5f);
+        Assert.Equal("All missions complete", Shown("MissionsComplete"));
 
         EngineLoop.Reset();
         BuildFreeRoam();
-        world = WorldManager.missionManager.world_1_MissionManager;
-        Assert.Equal(5, world.completedMissions);
-        Assert.True(world.isSwagMissionUnlocked("WORLD_1_SWAG") && world.isJumpMissionUnlocked("WORLD_1_JUMP"));
+        Assert.Equal("0", Obj("World1MissionCount").GetComponent<TextMesh>().text);
         Assert.Equal(Animator.StringToHash("BridgeDown"), Obj("Gate2/Bridge").GetComponent<Animator>().lastStateHash);
         Assert.False(Obj("Gate2/Collider").activeSelf);
+        Assert.False(SwagPieces()[0].gameObject.activeSelf);
         Checker<JumpMissionChecker>("Jump", "JUMP");
         Assert.Equal(0, Obj("Jump/Text").GetComponent<TextMesh>().color.a);
+    }
+
+    [Fact]
+    public void SwagPiecesFoundAndMissionsDoneSurviveAReload()
+    {
+        SkipTutorial();
+        BuildFreeRoam();
+        Checker<JumpMissionChecker>("Jump", "JUMP").SendMessage("OnTriggerEnter", carCollider);
+        SwagMissionChecker[] pieces = SwagPieces();
+        pieces[0].SendMessage("OnTriggerEnter", carCollider);
+        pieces[1].SendMessage("OnTriggerEnter", carCollider);
+
+        EngineLoop.Reset();
+        BuildFreeRoam();
+        Assert.Equal("3", Obj("World1MissionCount").GetComponent<TextMesh>().text);
+        pieces = SwagPieces();
+        Assert.True(pieces[0].gameObject.activeSelf);
+        pieces[0].SendMessage("OnTriggerEnter", carCollider);
+        Assert.Equal("Found 3|5", Text("Bonus"));
     }
 
     [Fact]
