@@ -10,8 +10,9 @@ public class LeaderboardScreenUpdater : MonoBehaviour
 {
     private static LeaderboardScreenUpdater instance;
 
-    private Dictionary<Leaderboard, int> ranks = new Dictionary<Leaderboard, int>();
-    private Dictionary<Leaderboard, int> entryCounts = new Dictionary<Leaderboard, int>();
+    // Kept across scene loads: the pre-game screen asks again only on a fresh visit.
+    private static Dictionary<Leaderboard, int> ranks = new Dictionary<Leaderboard, int>();
+    private static Dictionary<Leaderboard, int> entryCounts = new Dictionary<Leaderboard, int>();
 
     void Awake()
     {

@@ -36,7 +36,8 @@ public class LevelManager
             }
         }
 
-        if (running)
+        // Read again after the toggle, so the frame that opens the pause adds no points.
+        if (GameStates.currentState == GameStates.CURRENT_STATE.RUNNING)
         {
             playerManager.Update();
             pointsManager.Update();

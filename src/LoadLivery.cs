@@ -5,6 +5,11 @@ using UnityEngine;
 /// </summary>
 public class LoadLivery : MonoBehaviour
 {
+    void Start()
+    {
+        Load();
+    }
+
     public void Load()
     {
         int livery = SaveGame.GetInt(PlayerPrefsConstants.SELECTED_LIVERY, 0);

@@ -492,6 +492,8 @@ public class PreGameScreen : MonoBehaviour
         if(Debug.isDebugBuild)
             Debug.Log("Updating ghost data...");
 
+        SaveGame.SetInt(PlayerPrefsConstants.SELECTED_GHOST_FILTER, (int)ghostFilter);
+
         // Skipped during a reload: the ghost chosen for the previous round is still kept in
         // ReplayManager.
         if (IsReloadingEventScene == false)

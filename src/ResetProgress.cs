@@ -45,7 +45,7 @@ public class ResetProgress : MonoBehaviour
         int SteeringSensitivity = SaveGame.GetInt(PlayerPrefsConstants.GAME_SETTINGS_STEERING_SENSITIVITY, 4);
         int AutomaticTransmission = SaveGame.GetInt(PlayerPrefsConstants.GAME_SETTINGS_AUTOMATIC_TRANSMISSION, 1);
         int DifficultyLevel = SaveGame.GetInt(PlayerPrefsConstants.GAME_SETTINGS_DIFFICULTY, 1);
-        int SteeringAssistOn = SaveGame.GetInt(PlayerPrefsConstants.GAME_SETTINGS_STEER_ASSIST, 0);
+        int SteeringAssistOn = SaveGame.GetInt(PlayerPrefsConstants.GAME_SETTINGS_STEER_ASSIST, 1);
         int controllerLayout = SaveGame.GetInt(PlayerPrefsConstants.GAME_SETTINGS_CONTROLLER_LAYOUT, 0);
 
         // Save Skins

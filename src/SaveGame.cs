@@ -4,7 +4,7 @@ using UnityEngine;
 
 /// <summary>
 /// Int values by key, kept in one file in Application.persistentDataPath. The file is read on
-/// first use, and again when the data path changes; Save writes it.
+/// first use, and again when the data path changes; SetInt and Save write it.
 /// </summary>
 public static class SaveGame
 {
@@ -65,6 +65,7 @@ public static class SaveGame
     public static void SetInt(string key, int value)
     {
         Values[key] = value;
+        Save();
     }
 
     public static void Save()

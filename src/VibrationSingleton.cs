@@ -2,7 +2,7 @@ using Rewired;
 using UnityEngine;
 
 /// <summary>
-/// Drives the pad's left motor for a time, scaled by the saved vibration strength.
+/// Drives the pad's left motor for a time, held within the saved vibration strength.
 /// </summary>
 public class VibrationSingleton : MonoBehaviour
 {
@@ -38,7 +38,7 @@ public class VibrationSingleton : MonoBehaviour
 
     public void VibrateLeftMotor(float seconds, float intensity)
     {
-        this.intensity = intensity * strength;
+        this.intensity = Mathf.Clamp(intensity, 0.0f, strength);
         timeLeft = seconds;
         UpdateMotor();
     }

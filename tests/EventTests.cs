@@ -154,11 +154,13 @@ public class EventTests : SceneHost
         Run(1.0f);
         Assert.InRange(GameEntryPoint.levelManager.pointsManager.totalPoints, 195f, 205f);
 
+        float points = GameEntryPoint.levelManager.pointsManager.totalPoints;
         Input.PressKey(KeyCode.Escape);
+        EngineLoop.Step(FRAME);
+        Assert.Equal(points, GameEntryPoint.levelManager.pointsManager.totalPoints);
         Run(0.5f);
         Assert.Equal(GameStates.CURRENT_STATE.PAUSED, GameStates.currentState);
         Assert.Equal(0.001f, Time.timeScale);
-        float points = GameEntryPoint.levelManager.pointsManager.totalPoints;
         Run(1.0f);
         Assert.Equal(points, GameEntryPoint.levelManager.pointsManager.totalPoints);
         Pause.Continue();
@@ -225,7 +227,7 @@ public class EventTests : SceneHost
     }
 
     [Fact]
-    public void GhostCarFollowsTheFetchedGhostAndTheOwnGhostIsFetchedAfterUpload()
+    public void GhostCarFollowsTheFetchedGhostAndTheChosenFilterIsKeptAcrossUploadsAndARetry()
     {
         Store.AddEntry(Leaderboard.Sendai, "rival", "Rival", 90000, Recording(0, 10, 20, 30, 40, 50));
         BuildEvent();
@@ -233,12 +235,22 @@ public class EventTests : SceneHost
         Run(0.1f);
         Assert.False(ghostStatus.PreGame_DownloadingIconSelected.enabled || ghostStatus.PreGame_DownloadFailedIconSelected.enabled);
         Assert.True(ReplayManager.Instance().HasGhostReplayData(Leaderboard.Sendai, LeaderboardTypes.GhostCarFilterType.Global));
+        car.transform.position = new Vector3(7, 0, 0);
         pregame.Play();
         Run(3.0f + 2.5f);
         Assert.InRange(GameObject.Find("GhostCar").transform.position.x, 22f, 27f);
 
         pregame.PrevGhostFilter();
         Assert.Equal(LeaderboardTypes.GhostCarFilterType.OnlyMe, pregame.GhostFilterCurrent);
+        Pause.Finish();
+        Run(4.0f);
+        Assert.True(ReplayManager.Instance().HasGhostReplayData(Leaderboard.Sendai, LeaderboardTypes.GhostCarFilterType.OnlyMe));
+
+        pregame.Play();
+        Run(1.5f);
+        Assert.Equal(new[] { EVENT_SCENE }, loadedScenes);
+        Assert.Equal(LeaderboardTypes.GhostCarFilterType.OnlyMe, pregame.GhostFilterCurrent);
+        Assert.Equal(7f, GameObject.Find("GhostCar").transform.position.x);
         Pause.Finish();
         Run(4.0f);
         Assert.True(ReplayManager.Instance().HasGhostReplayData(Leaderboard.Sendai, LeaderboardTypes.GhostCarFilterType.OnlyMe));
@@ -273,6 +285,7 @@ public class EventTests : SceneHost
         Assert.False(Obj("GameOverOverlay/Canvas").GetComponent<Canvas>().enabled);
         Assert.True(Obj("PreGame/PostGameNavigation").activeSelf);
         Assert.Equal(best, SaveGame.GetInt("Sendai_PERSONAL_BEST"));
+        Assert.Equal("# 1", Text("PreGame/ScoreInfo/Rank/Value"));
     }
 
     [Fact]

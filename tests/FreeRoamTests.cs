@@ -282,6 +282,7 @@ public class FreeRoamTests : SceneHost
     public void PlayingEveryZoneAndFindingFiveSwagPiecesCompletesTheWorldAndOpensTheNextGate()
     {
         SkipTutorial();
+        SaveGame.SetInt(PlayerPrefsConstants.GAME_SETTINGS_VIBRATION, 3);
         BuildFreeRoam();
         Assert.True(Obj("Gate2/Collider").activeSelf);
         Checker<JumpMissionChecker>("Jump", "JUMP").SendMessage("OnTriggerEnter", carCollider);
@@ -307,6 +308,7 @@ public class FreeRoamTests : SceneHost
         Assert.Equal(4, world.completedMissions);
         Assert.Equal(1, SaveGame.GetInt(PlayerPrefsConstants.WORLD_2_IS_UNLOCKED));
         Assert.Equal("Begin", Obj("WorldUnlocking").GetComponent<Animator>().lastTrigger);
+        Assert.Equal(0.3f, ReInput.players.GetPlayer(0).GetVibration(0), 3);
         Assert.Equal("Go", Obj("Gate2/Bridge").GetComponent<Animator>().lastTrigger);
         Assert.False(Obj("Gate2/Collider").activeSelf);
         Run(5.0f);

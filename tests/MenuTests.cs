@@ -57,16 +57,22 @@ public class MenuTests : SceneHost
     [InlineData(typeof(SteerAssistOption), PlayerPrefsConstants.GAME_SETTINGS_STEER_ASSIST, "Steering assist - On", "Steering assist - On", -1)]
     [InlineData(typeof(SteeringOption), PlayerPrefsConstants.GAME_SETTINGS_STEERING_SENSITIVITY, "Steering - 50%", "Steering - 60%", 5)]
     [InlineData(typeof(TransmissionOption), PlayerPrefsConstants.GAME_SETTINGS_AUTOMATIC_TRANSMISSION, "Transmission - Auto", "Transmission - Auto", -1)]
-    public void OptionRowStartsFromItsDefaultAndSavesWhatNextChooses(Type type, string key, string first, string afterNext, int saved)
+    public void OptionRowStartsFromItsDefaultAndSavesWhatNextChoosesAcrossARestart(Type type, string key, string first, string afterNext, int saved)
     {
-        Option option = (Option)typeof(MenuTests).GetMethod("Row", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+        Func<Option> row = () => (Option)typeof(MenuTests).GetMethod("Row", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
             .MakeGenericMethod(type).Invoke(this, new object[] { "Row" });
+        Option option = row();
         EngineLoop.Step(FRAME);
         Assert.Equal(first, Label());
 
         option.Next();
         Assert.Equal(afterNext, Label());
         Assert.Equal(saved, SaveGame.GetInt(key, -1));
+
+        RestartGame();
+        row();
+        EngineLoop.Step(FRAME);
+        Assert.Equal(afterNext, Label());
     }
 
     [Fact]
@@ -162,9 +168,10 @@ public class MenuTests : SceneHost
     {
         VibrationOption option = Row<VibrationOption>();
         EngineLoop.Step(FRAME);
-        option.Previous();
-        Assert.Equal(9, SaveGame.GetInt(PlayerPrefsConstants.GAME_SETTINGS_VIBRATION));
-        Assert.Equal(0.81f, ReInput.players.GetPlayer(0).GetVibration(0), 3);
+        for (int step = 0; step < 3; step++)
+            option.Previous();
+        Assert.Equal(7, SaveGame.GetInt(PlayerPrefsConstants.GAME_SETTINGS_VIBRATION));
+        Assert.Equal(0.7f, ReInput.players.GetPlayer(0).GetVibration(0), 3);
         Run(0.4f);
         Assert.True(ReInput.players.GetPlayer(0).GetVibration(0) > 0);
         Run(0.2f);
@@ -196,6 +203,8 @@ public class MenuTests : SceneHost
         for (int i = 0; i < 4; i++)
             Obj("Liveries/Livery" + i);
         Add<LoadLivery>("Liveries");
+        EngineLoop.Step(FRAME);
+        Assert.Equal(new[] { false, false, false, true }, Enumerable.Range(0, 4).Select(i => Shown("Liveries/Livery" + i)));
         LiverySelectOptions option = Row<LiverySelectOptions>();
         EngineLoop.Step(FRAME);
         Assert.Equal("Surf's Up", Label());
@@ -275,6 +284,7 @@ public class MenuTests : SceneHost
         Run(2.0f);
 
         Assert.Equal(keepsSettings ? 3 : 10, SaveGame.GetInt(PlayerPrefsConstants.GAME_SETTINGS_MUSIC_VOLUME, 10));
+        Assert.Equal(1, SaveGame.GetInt(PlayerPrefsConstants.GAME_SETTINGS_STEER_ASSIST, 1));
         Assert.Equal(keepsCompletion ? 1 : 0, SaveGame.GetInt(PlayerPrefsConstants.HAS_COMPLETED_GAME));
         Assert.Equal(keepsCompletion ? 4 : 0, SaveGame.GetInt(PlayerPrefsConstants.SELECTED_CAR));
         Assert.Equal(keepsCompletion ? 1 : 0, SaveGame.GetInt(PlayerPrefsConstants.WORLD_3_NIGHT_EVENT_UNLOCKED));

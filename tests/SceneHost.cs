@@ -58,6 +58,16 @@ public abstract class SceneHost : IDisposable
         return Obj(path).AddComponent<T>();
     }
 
+    /// <summary>Closes the game and starts it again on the same save folder.</summary>
+    protected static void RestartGame()
+    {
+        string folder = Application.persistentDataPath;
+        EngineLoop.Reset();
+        Application.persistentDataPath = folder + "-closed";
+        SaveGame.GetInt(string.Empty);
+        Application.persistentDataPath = folder;
+    }
+
     /// <summary>The kept "AudioSingleton" object with its music and effects sources.</summary>
     protected GameObject BuildAudioSingleton()
     {
