@@ -472,6 +472,7 @@ public class PreGameScreen : MonoBehaviour
             ghostFilter = (LeaderboardTypes.GhostCarFilterType)(System.Enum.GetValues(typeof(LeaderboardTypes.GhostCarFilterType)).Length - 1);
         }
 
+        SaveGame.SetInt(PlayerPrefsConstants.SELECTED_GHOST_FILTER, (int)ghostFilter);
         UpdateGhostData();
     }
 
@@ -484,6 +485,7 @@ public class PreGameScreen : MonoBehaviour
             ghostFilter = LeaderboardTypes.GhostCarFilterType.None;
         }
 
+        SaveGame.SetInt(PlayerPrefsConstants.SELECTED_GHOST_FILTER, (int)ghostFilter);
         UpdateGhostData();
     }
 
@@ -491,8 +493,6 @@ public class PreGameScreen : MonoBehaviour
     {
         if(Debug.isDebugBuild)
             Debug.Log("Updating ghost data...");
-
-        SaveGame.SetInt(PlayerPrefsConstants.SELECTED_GHOST_FILTER, (int)ghostFilter);
 
         // Skipped during a reload: the ghost chosen for the previous round is still kept in
         // ReplayManager.
