@@ -98,6 +98,8 @@ public class DonutMissionChecker : MissionChecker
                 {
                     Debug.Log("error: curAngleY < 0.0f");
                 }
+                // The text keeps the "100%" that the completion set.
+                return;
             }
         }
 
@@ -200,11 +202,12 @@ public class DonutMissionChecker : MissionChecker
     }
 
     /// <summary>
-    /// Leaving the zone starts the fade, even if the mission has already been completed.
+    /// Leaving the zone starts the fade, even if the mission has already been completed. Like
+    /// enter and stay, it ignores the car's wall collider.
     /// </summary>
     private void OnTriggerExit(Collider other)
     {
-        if (other.CompareTag("Car"))
+        if (other.CompareTag("Car") && (other.name != "ColliderWall"))
         {
             SetState(CURRENT_STATE.FADING);
             fadeWaitTime = 0;

@@ -125,7 +125,7 @@ public class LevelPauseScreen : MonoBehaviour {
 
 	public void SetText(string GameModeLabel, string LevelLabel)
 	{
-		if(GameModeText == null || LevelTypeText != null)
+		if(GameModeText == null || LevelTypeText == null)
 			InitText();
 		
 		GameModeText.text = GameModeLabel;

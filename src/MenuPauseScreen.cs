@@ -89,6 +89,7 @@ public class MenuPauseScreen : MonoBehaviour
                     ResetTimeOutTime();
                     isActive = false;
                     StartCoroutine(Hide());
+                    VibrationSingleton.instance.UnPause();
                 }
                 else if (isActive == false && timeOut > TIME_OUT_TIME)
                 {

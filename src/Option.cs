@@ -84,7 +84,7 @@ public abstract class Option : MonoBehaviour
             Save();
             UpdateOptionTextAndArrows();
         }
-        else if (this.index == 0)
+        else if (this.index == optionListLength)
         {
             UpdateOptionTextAndArrows();
         }

@@ -589,7 +589,9 @@ public class PreGameScreen : MonoBehaviour
         Debug.Log("Couldn't load ghost: " + reason);
         GameMessageDisplay.AddMessage("Error loading ghost:\n" + reason);
 
-        showGhostDownloadStatus.SetDownloadStatus(ShowGhostDownloadStatus.DownloadStatus.DOWNLOADFAILED);
+        // As in GhostFetched, the screen may have been destroyed by a scene change.
+        if (FindInstance())
+            showGhostDownloadStatus.SetDownloadStatus(ShowGhostDownloadStatus.DownloadStatus.DOWNLOADFAILED);
     }
 
     public void NotifyGhostUploaded()

@@ -50,15 +50,15 @@ public class ResolutionOption : Option
         int res_width = SaveGame.GetInt(PlayerPrefsConstants.GAME_SETTINGS_RESOLUTION_WIDTH, 0);
         int res_height = SaveGame.GetInt(PlayerPrefsConstants.GAME_SETTINGS_RESOLUTION_HEIGHT, 0);
 
-        // The index is matched again on every refresh from the saved size, so it follows what was
-        // actually stored.
+        // The index is matched from the saved size only while it is still -1, at Start, so a
+        // refresh keeps the chosen entry even when the display lists that size more than once.
         int i = 0;
         stringList = new List<string>();
         foreach (Resolution res in resolutions)
         {
             string resolutionString = Localization.getString("txt_resolution");
             stringList.Add(resolutionString + " - " + res.width + " x " + res.height);
-            if (res.width == res_width && res.height == res_height)
+            if (index == -1 && res.width == res_width && res.height == res_height)
             {
                 index = i;
             }

@@ -544,12 +544,15 @@ namespace UnityEngine
 
     public static class Screen
     {
-        /// <summary>The display modes of the monitor that the stand-in pretends to have.</summary>
+        /// <summary>
+        /// The display modes of the monitor that the stand-in pretends to have; like a real display,
+        /// it lists its largest size once for each of two refresh rates.
+        /// </summary>
         public static Resolution[] resolutions
         {
             get
             {
-                return new[] { Mode(1280, 720), Mode(1600, 900), Mode(1920, 1080) };
+                return new[] { Mode(1280, 720), Mode(1600, 900), Mode(1920, 1080), Mode(1920, 1080) };
             }
         }
 

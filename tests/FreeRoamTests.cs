@@ -176,6 +176,14 @@ public class FreeRoamTests : SceneHost
         Assert.False(Obj("OverworldPauseOverlay/Canvas").activeSelf);
         Assert.Equal(1.0f, Time.timeScale);
         Assert.False(car.GetComponent<AudioSource>().mute);
+
+        VibrationSingleton.instance.VibrateLeftMotor(5.0f, 0.5f);
+        ReInput.players.GetPlayer(0).PressButton("Start");
+        Run(0.5f);
+        Assert.Equal(0.0f, ReInput.players.GetPlayer(0).GetVibration(0));
+        Input.PressKey(KeyCode.Escape);
+        Run(0.5f);
+        Assert.Equal(0.5f, ReInput.players.GetPlayer(0).GetVibration(0), 3);
     }
 
     [Fact]
@@ -254,6 +262,11 @@ public class FreeRoamTests : SceneHost
         donut.SendMessage("OnTriggerEnter", carCollider);
         Spin(donut, 91);
         Assert.Equal("50%", donut.textDisplay.text);
+        GameObject wall = Obj("PlayerCar/ColliderWall");
+        wall.tag = "Car";
+        donut.SendMessage("OnTriggerExit", wall.AddComponent<Collider>());
+        Run(6.0f);
+        Assert.Equal("50%", donut.textDisplay.text);
         donut.SendMessage("OnTriggerExit", carCollider);
         Run(4.9f);
         Assert.Equal("50%", donut.textDisplay.text);
@@ -267,6 +280,7 @@ public class FreeRoamTests : SceneHost
         donut.SendMessage("OnTriggerEnter", carCollider);
         Spin(donut, 181);
         Assert.True(donut.isThisMissionUnlocked());
+        Assert.Equal("100%", donut.textDisplay.text);
         Assert.Equal(1, WorldManager.missionManager.world_1_MissionManager.completedMissions);
     }
 

@@ -110,15 +110,15 @@ public class MenuTests : SceneHost
         Assert.Equal("Resolution - Auto", Label("Resolution"));
         Assert.Equal(Screen.resolutions.Length, resolution.index);
 
-        resolution.Previous();
-        resolution.Previous();
+        for (int i = 0; i < 3; i++)
+            resolution.Previous();
         Assert.Equal("Resolution - 1600 x 900", Label("Resolution"));
         fullscreen.Previous();
         Assert.Equal("Windowed", Label("Fullscreen"));
         Assert.Equal((1600, 900, false), (Screen.width, Screen.height, Screen.fullScreen));
 
-        resolution.Next();
-        resolution.Next();
+        for (int i = 0; i < 3; i++)
+            resolution.Next();
         Assert.Equal(0, SaveGame.GetInt(PlayerPrefsConstants.GAME_SETTINGS_RESOLUTION_WIDTH, -1));
         Assert.Equal(Screen.currentResolution.width, Screen.width);
 
