@@ -50,7 +50,7 @@ public class ChallengeManager
     /// </summary>
     public bool isWorldObstacleUnlocked(Leaderboard leaderboardEntry)
     {
-        if (SaveGame.GetInt(GetChallengeString(leaderboardEntry), 0) == LOCKED)
+        if (SaveGame.GetInt(GetChallengeString(leaderboardEntry), LOCKED) == LOCKED)
         {
             return false;
         }

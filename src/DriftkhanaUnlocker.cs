@@ -14,7 +14,7 @@ public class DriftkhanaUnlocker : MonoBehaviour
 
 		// Before the Driftkhana tutorial is done, the gate stays shut and its collider stays
 		// active.
-		if (SaveGame.GetInt(PlayerPrefsConstants.PLAYER_PREFS_COMPLETED_DRIFTKHANA_TUTORIAL, 0) == 0)
+		if (SaveGame.GetInt(PlayerPrefsConstants.PLAYER_PREFS_COMPLETED_DRIFTKHANA_TUTORIAL, LOCKED) == LOCKED)
 		{
 		}
 		else

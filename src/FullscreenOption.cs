@@ -17,7 +17,7 @@ public class FullscreenOption : Option {
 
     public override void Start()
     {
-        index = SaveGame.GetInt(PlayerPrefsConstants.GAME_SETTINGS_FULLSCREEN, 1);
+        index = SaveGame.GetInt(PlayerPrefsConstants.GAME_SETTINGS_FULLSCREEN, ON);
         optionListLength = 1;
 
         UpdateLanguage();

@@ -52,23 +52,23 @@ public class ModeSelectOptions : Option {
 	private void InitModes()
 	{
 		stringList.Add("txt_Tutorial");
-		unlockedModes.Add(0);
+		unlockedModes.Add(Tutorial);
 		
 		stringList.Add("txt_Drift");
-		unlockedModes.Add (1);
+		unlockedModes.Add (Drift_Track);
 
 		// Finishing the game unlocks Driftkhana and mountain modes even if the world flags are not
 		// set.
 		if(SaveGame.GetInt(PlayerPrefsConstants.WORLD_2_IS_UNLOCKED, 0) == 1 || SaveGame.GetInt(PlayerPrefsConstants.HAS_COMPLETED_GAME, 0) == 1)
 		{
 			stringList.Add("txt_Driftkhana");
-			unlockedModes.Add (2);
+			unlockedModes.Add (Driftkhana);
 		}
 		
 		if(SaveGame.GetInt(PlayerPrefsConstants.WORLD_4_IS_UNLOCKED, 0) == 1 || SaveGame.GetInt(PlayerPrefsConstants.HAS_COMPLETED_GAME, 0) == 1)
 		{
 			stringList.Add ("txt_mtn");
-			unlockedModes.Add (3);
+			unlockedModes.Add (Mtn_Drift);
 		}
 
 		// Midnight Drift appears once any single world's night event is unlocked.
@@ -79,7 +79,7 @@ public class ModeSelectOptions : Option {
 		   SaveGame.GetInt(PlayerPrefsConstants.WORLD_5_NIGHT_EVENT_UNLOCKED, 0) == 1)
 		{
 			stringList.Add ("Midnight Drift");
-			unlockedModes.Add (4);
+			unlockedModes.Add (Night_Drift);
 		}
 	}
 	

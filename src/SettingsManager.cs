@@ -27,7 +27,7 @@ public class SettingsManager : MonoBehaviour
         QualitySettings.SetQualityLevel(SaveGame.GetInt(PlayerPrefsConstants.GAME_SETTINGS_QUALITY_LEVEL, 2), true);
 
         // Splash Screen
-        isSplashScreenOn = SaveGame.GetInt(PlayerPrefsConstants.GAME_SETTINGS_SPLASH_SCREEN, 1) == ON ? true : false;
+        isSplashScreenOn = SaveGame.GetInt(PlayerPrefsConstants.GAME_SETTINGS_SPLASH_SCREEN, ON) == ON ? true : false;
 
         UpdateSettings();
         
@@ -40,7 +40,7 @@ public class SettingsManager : MonoBehaviour
         SetVsync();
 
         //Splash Screen
-        isSplashScreenOn = SaveGame.GetInt(PlayerPrefsConstants.GAME_SETTINGS_SPLASH_SCREEN, 1) == ON ? true : false;
+        isSplashScreenOn = SaveGame.GetInt(PlayerPrefsConstants.GAME_SETTINGS_SPLASH_SCREEN, ON) == ON ? true : false;
 
         // Music counts as enabled for any volume index except 0.
         bool musicEnabled = SaveGame.GetInt(PlayerPrefsConstants.GAME_SETTINGS_MUSIC_VOLUME, 10) != OFF ? true : false;
@@ -70,7 +70,7 @@ public class SettingsManager : MonoBehaviour
 
     public static void SetFullscreen()
     {
-        bool isFullscreen = SaveGame.GetInt(PlayerPrefsConstants.GAME_SETTINGS_FULLSCREEN, 1) == ON ? true : false;
+        bool isFullscreen = SaveGame.GetInt(PlayerPrefsConstants.GAME_SETTINGS_FULLSCREEN, ON) == ON ? true : false;
         
         print("fullscreen: " + isFullscreen);
 
@@ -92,7 +92,7 @@ public class SettingsManager : MonoBehaviour
     public void SetVsync()
     {
         // The saved value is used directly as Unity's vSyncCount; 0 turns vsync off.
-        QualitySettings.vSyncCount = SaveGame.GetInt(PlayerPrefsConstants.GAME_SETTINGS_VSYNC, 0);
+        QualitySettings.vSyncCount = SaveGame.GetInt(PlayerPrefsConstants.GAME_SETTINGS_VSYNC, OFF);
     }
 
     public static float GetMusicVolume()

@@ -16,7 +16,7 @@ public class SplashScreenOption : Option {
 
     public override void Start()
     {
-        index = SaveGame.GetInt(PlayerPrefsConstants.GAME_SETTINGS_SPLASH_SCREEN, 1); 
+        index = SaveGame.GetInt(PlayerPrefsConstants.GAME_SETTINGS_SPLASH_SCREEN, ON); 
         optionListLength = 1;
 
         UpdateLanguage();

@@ -19,7 +19,7 @@ public class SteerAssistOption : Option {
     public override void Start()
     {
         // When nothing is saved yet, the menu shows assist as on.
-        index = SaveGame.GetInt(PlayerPrefsConstants.GAME_SETTINGS_STEER_ASSIST, 1);
+        index = SaveGame.GetInt(PlayerPrefsConstants.GAME_SETTINGS_STEER_ASSIST, ON);
         optionListLength = 1;
 
         stringList = new System.Collections.Generic.List<string>();
