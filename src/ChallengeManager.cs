@@ -69,13 +69,13 @@ public class ChallengeManager
     private void LoadChallengeGameObjects()
     {
         challengeGameObjects = new List<GameObject>();
-        challengeGameObjects.Add(GameObject.Find("World1").gameObject.transform.Find("Levels").gameObject.transform.Find("MenuItemChallenge1").gameObject);
+        challengeGameObjects.Add(GameObject.Find("World1").transform.Find("Levels").Find("MenuItemChallenge1").gameObject);
         challengeGameObjects[0].SetActive(isChallengeUnlocked(1));
 
-        challengeGameObjects.Add(GameObject.Find("World2").gameObject.transform.Find("Levels").gameObject.transform.Find("MenuItemChallenge1").gameObject);
+        challengeGameObjects.Add(GameObject.Find("World2").transform.Find("Levels").Find("MenuItemChallenge1").gameObject);
         challengeGameObjects[1].SetActive(isChallengeUnlocked(2));
 
-        challengeGameObjects.Add(GameObject.Find("World3").gameObject.transform.Find("Levels").gameObject.transform.Find("MenuItemChallenge1").gameObject);
+        challengeGameObjects.Add(GameObject.Find("World3").transform.Find("Levels").Find("MenuItemChallenge1").gameObject);
         challengeGameObjects[2].SetActive(isChallengeUnlocked(3));
     }
 
@@ -96,14 +96,12 @@ public class ChallengeManager
     /// </summary>
     public string GetChallengeString(Leaderboard leaderboardEntry)
     {
-        string curString = leaderboardEntry.ToString();
-        return (curString + "_IS_PASSED");
+        return leaderboardEntry + "_IS_PASSED";
     }
 
     public static string GetChallengeUnlockedString(Leaderboard leaderboardEntry)
     {
-        string curString = leaderboardEntry.ToString();
-        return curString + "_IS_UNLOCKED";
+        return leaderboardEntry + "_IS_UNLOCKED";
     }
 }
 

@@ -14,7 +14,6 @@ public class ControllerLayoutOption : Option
     // Use this for initialization
     public override void Start()
     {
-        index = 0;
         // The saved value is a position in LayoutIDs rather than a layout ID, so the order of the
         // lists below must stay fixed.
         index = SaveGame.GetInt(PlayerPrefsConstants.GAME_SETTINGS_CONTROLLER_LAYOUT, 0);

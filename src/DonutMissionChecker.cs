@@ -82,8 +82,7 @@ public class DonutMissionChecker : MissionChecker
         {
             // Each physics step adds 1 to 2 degrees, so a full spin takes at least 180 qualifying
             // steps.
-            float delta = 0.0f;
-            delta = ComputeRotation(other);
+            float delta = ComputeRotation(other);
 
             lastFwd = other.transform.forward;
             curAngleY += delta;

@@ -69,10 +69,8 @@ public class LiverySelectOptions : Option {
 	
 	public override void UpdateOptionTextAndArrows()
 	{
-		string displayText = string.Empty;
-		
 		// The car constant must stay within 0..5, the six rows added in InitLiveries.
-		displayText = Localization.getString(liveryStrings[PlayerManager.GetCarConstant()][index]);
+		string displayText = Localization.getString(liveryStrings[PlayerManager.GetCarConstant()][index]);
 		
 		parentGameobject.transform.Find ("Selected/Label").GetComponent<Text>().text = displayText;
 		parentGameobject.transform.Find ("DeSelected/Label").GetComponent<Text>().text = displayText;

@@ -362,8 +362,7 @@ public class PreGameScreen : MonoBehaviour
         }
 
         float percentile = 0f;
-        int rankedCount = 0;
-        rankedCount = GlobalLeaderboardCount;
+        int rankedCount = GlobalLeaderboardCount;
         // A percentile is shown only for boards with more than 20 entries; smaller boards show
         // just the rank.
         if (rankedCount != 0 && rankedCount > 20 && GlobalLeaderboardRank != 0)

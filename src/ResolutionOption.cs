@@ -14,9 +14,6 @@ public class ResolutionOption : Option
 
     public override void Start()
     {
-        int res_width = SaveGame.GetInt(PlayerPrefsConstants.GAME_SETTINGS_RESOLUTION_WIDTH, 0);
-        int res_height = SaveGame.GetInt(PlayerPrefsConstants.GAME_SETTINGS_RESOLUTION_HEIGHT, 0);
-
         // -1 marks "not found yet"; UpdateLanguage replaces it with the matching entry or with
         // auto.
         index = -1;

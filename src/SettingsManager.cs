@@ -27,7 +27,7 @@ public class SettingsManager : MonoBehaviour
         QualitySettings.SetQualityLevel(SaveGame.GetInt(PlayerPrefsConstants.GAME_SETTINGS_QUALITY_LEVEL, 2), true);
 
         // Splash Screen
-        isSplashScreenOn = SaveGame.GetInt(PlayerPrefsConstants.GAME_SETTINGS_SPLASH_SCREEN, ON) == ON ? true : false;
+        isSplashScreenOn = SaveGame.GetInt(PlayerPrefsConstants.GAME_SETTINGS_SPLASH_SCREEN, ON) == ON;
 
         UpdateSettings();
         
@@ -40,10 +40,10 @@ public class SettingsManager : MonoBehaviour
         SetVsync();
 
         //Splash Screen
-        isSplashScreenOn = SaveGame.GetInt(PlayerPrefsConstants.GAME_SETTINGS_SPLASH_SCREEN, ON) == ON ? true : false;
+        isSplashScreenOn = SaveGame.GetInt(PlayerPrefsConstants.GAME_SETTINGS_SPLASH_SCREEN, ON) == ON;
 
         // Music counts as enabled for any volume index except 0.
-        bool musicEnabled = SaveGame.GetInt(PlayerPrefsConstants.GAME_SETTINGS_MUSIC_VOLUME, 10) != OFF ? true : false;
+        bool musicEnabled = SaveGame.GetInt(PlayerPrefsConstants.GAME_SETTINGS_MUSIC_VOLUME, 10) != OFF;
 
         // Get Audio Manager
         MusicObject = transform.GetComponent<MusicAudioManager>();
@@ -70,7 +70,7 @@ public class SettingsManager : MonoBehaviour
 
     public static void SetFullscreen()
     {
-        bool isFullscreen = SaveGame.GetInt(PlayerPrefsConstants.GAME_SETTINGS_FULLSCREEN, ON) == ON ? true : false;
+        bool isFullscreen = SaveGame.GetInt(PlayerPrefsConstants.GAME_SETTINGS_FULLSCREEN, ON) == ON;
         
         print("fullscreen: " + isFullscreen);
 

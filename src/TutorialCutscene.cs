@@ -63,12 +63,10 @@ public class TutorialCutscene : MonoBehaviour
         BuddahInitialPosition = new Vector3(BuddahTargetPosition.x, BuddahTargetPosition.y - 30, BuddahTargetPosition.z);
         Buddah.transform.position = BuddahInitialPosition;
 
-        Material mat = Instruction1.GetComponent<Renderer>().material;
         // Alpha 0 hides both instruction meshes until FadeTextIn raises it.
         Color c = new Color(Instruction1.GetComponent<Renderer>().material.color.r, Instruction1.GetComponent<Renderer>().material.color.g, Instruction1.GetComponent<Renderer>().material.color.b, 0);
         Instruction1.GetComponent<Renderer>().material.color = c;
         Instruction2.GetComponent<Renderer>().material.color = c;
-        mat.color = c;
 
         Instruction1.GetComponent<Renderer>().material.color = new Color(Instruction1.GetComponent<Renderer>().material.color.r, Instruction1.GetComponent<Renderer>().material.color.g, Instruction1.GetComponent<Renderer>().material.color.b, 0);
         Instruction2.GetComponent<Renderer>().material.color = new Color(Instruction2.GetComponent<Renderer>().material.color.r, Instruction2.GetComponent<Renderer>().material.color.g, Instruction2.GetComponent<Renderer>().material.color.b, 0);
@@ -251,7 +249,7 @@ public class TutorialCutscene : MonoBehaviour
     /// </summary>
     public void SkipCutscene()
     {
-        Buddah.gameObject.SetActive(false);
+        Buddah.SetActive(false);
         Instruction1.gameObject.SetActive(false);
         Instruction2.gameObject.SetActive(false);
 
