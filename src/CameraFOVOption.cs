@@ -17,25 +17,25 @@ public class CameraFOVOption : Option
     private void UpdateLanguage()
     {
         stringList = new List<string>();
-        var temp = Localization.getString("txt_camera1");
+        var cameraString = Localization.getString("txt_camera1");
         // Entry i stands for 50 + 2*i degrees of field of view, i from 0 to 15; changing this list
         // changes what the saved indices mean.
-        stringList.Add(temp + " - 50");
-        stringList.Add(temp + " - 52");
-        stringList.Add(temp + " - 54");
-        stringList.Add(temp + " - 56");
-        stringList.Add(temp + " - 58");
-        stringList.Add(temp + " - 60");
-        stringList.Add(temp + " - 62");
-        stringList.Add(temp + " - 64");
-        stringList.Add(temp + " - 66");
-        stringList.Add(temp + " - 68");
-        stringList.Add(temp + " - 70");
-        stringList.Add(temp + " - 72");
-        stringList.Add(temp + " - 74");
-        stringList.Add(temp + " - 76");
-        stringList.Add(temp + " - 78");
-        stringList.Add(temp + " - 80");
+        stringList.Add(cameraString + " - 50");
+        stringList.Add(cameraString + " - 52");
+        stringList.Add(cameraString + " - 54");
+        stringList.Add(cameraString + " - 56");
+        stringList.Add(cameraString + " - 58");
+        stringList.Add(cameraString + " - 60");
+        stringList.Add(cameraString + " - 62");
+        stringList.Add(cameraString + " - 64");
+        stringList.Add(cameraString + " - 66");
+        stringList.Add(cameraString + " - 68");
+        stringList.Add(cameraString + " - 70");
+        stringList.Add(cameraString + " - 72");
+        stringList.Add(cameraString + " - 74");
+        stringList.Add(cameraString + " - 76");
+        stringList.Add(cameraString + " - 78");
+        stringList.Add(cameraString + " - 80");
 
         // Stores the highest valid index, not the number of entries.
         optionListLength = stringList.Count - 1;

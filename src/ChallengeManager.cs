@@ -35,9 +35,9 @@ public class ChallengeManager
         challengeGameObjects[trackNumber - 1].SetActive(true);
     }
 
-    public bool isChallengeUnlocked(int WorldNumber)
+    public bool isChallengeUnlocked(int trackNumber)
     {
-        if (ChallengeTrackList[(WorldNumber - 1)].playerPrefsValue == UNLOCKED)
+        if (ChallengeTrackList[(trackNumber - 1)].playerPrefsValue == UNLOCKED)
         {
             return true;
         }

@@ -156,9 +156,9 @@ public class DonutMissionChecker : MissionChecker
     {
         if (collision.gameObject.CompareTag("Car"))
         {
-            float colRelativeVeloUMag = collision.relativeVelocity.magnitude;
+            float relativeSpeed = collision.relativeVelocity.magnitude;
             // A car hit faster than 7 units per second resets the spin progress.
-            if (colRelativeVeloUMag > 7.0f)
+            if (relativeSpeed > 7.0f)
             {
                 Reset();
                 Debug.Log("Donut Collision " + collision.relativeVelocity.magnitude);

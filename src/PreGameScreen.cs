@@ -299,15 +299,15 @@ public class PreGameScreen : MonoBehaviour
         // when a value changes.
         int newRank = leaderboard.GetRank(currentLeaderboard);
         int newLeaderboardCount = leaderboard.GetKnownLeaderboardNumEntries(currentLeaderboard);
-        int newBest_Score = GameEntryPoint.levelManager.pointsManager.GetPersonalBest();
+        int newBestScore = GameEntryPoint.levelManager.pointsManager.GetPersonalBest();
 
         if (   newRank != GlobalLeaderboardRank 
             || newLeaderboardCount != GlobalLeaderboardCount 
-            || newBest_Score != GlobalBestScore )
+            || newBestScore != GlobalBestScore )
         {
             GlobalLeaderboardRank = newRank;
             GlobalLeaderboardCount = newLeaderboardCount;
-            GlobalBestScore = newBest_Score;
+            GlobalBestScore = newBestScore;
 
             SetScores();
         }

@@ -8,16 +8,16 @@ public class ShakeText : MonoBehaviour
 
 	float timeToShakeFor;
 	float timeLeft = 0;
-	private Vector3 originalTransform;
+	private Vector3 originalPosition;
 	private bool isShaking = false;
 	private bool isMovingLeft = false;
 
-	private float MAX_SPEED = 40.0f;
-	private float MAX_AMOUNT = 1000.0f;
+	private float X_FREQUENCY = 40.0f;
+	private float Y_FREQUENCY = 1000.0f;
 
 	void Start () 
 	{
-		originalTransform = transform.position;
+		originalPosition = transform.position;
 		Reset();
 	}
 
@@ -26,7 +26,7 @@ public class ShakeText : MonoBehaviour
 	{
 		// Zeroing everything stops any shake in progress and any leftward move.
 		currentSpeed = timeToShakeFor = timeLeft = currentLerpTime = 0;
-		transform.position = originalTransform;
+		transform.position = originalPosition;
 		isShaking = isMovingLeft = false;
 	}
 	public void Shake(float time)
@@ -68,8 +68,8 @@ public class ShakeText : MonoBehaviour
 		lerpTime *= lerpTime;
 		currentSpeed = Mathf.Lerp(0,5.0f,lerpTime);
 		// Differing sine frequencies on x and y keep the jitter from tracing a straight line.
-		transform.position = new Vector3(originalTransform.x +currentSpeed * Mathf.Sin (Time.time * MAX_SPEED), originalTransform.y +
-			currentSpeed * Mathf.Sin (Time.time * MAX_AMOUNT), 0);
+		transform.position = new Vector3(originalPosition.x +currentSpeed * Mathf.Sin (Time.time * X_FREQUENCY), originalPosition.y +
+			currentSpeed * Mathf.Sin (Time.time * Y_FREQUENCY), 0);
 
 			timeLeft -= Time.deltaTime;
 			if(timeLeft <0)
@@ -82,7 +82,7 @@ public class ShakeText : MonoBehaviour
 			transform.position = new Vector3(transform.position.x - Time.deltaTime * 222, transform.position.y, transform.position.z);
 			// Moving at 222 units per second, passing 220 units takes about one second; Reset then
 			// snaps the text back.
-			if(transform.position.x <  originalTransform.x - 220)
+			if(transform.position.x <  originalPosition.x - 220)
 			{
 
 				Reset();

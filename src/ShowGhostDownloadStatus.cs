@@ -111,13 +111,13 @@ public class ShowGhostDownloadStatus : MonoBehaviour
         }      
     }
 
-    private void SetAlphaValues(Color colorWhite, Color colorBlack)
+    private void SetAlphaValues(Color selectedColor, Color deSelectedColor)
     {
-        PreGame_DownloadingIconSelected.color = colorWhite;
-        PreGame_DownloadingIconDeSelected.color = colorBlack;
+        PreGame_DownloadingIconSelected.color = selectedColor;
+        PreGame_DownloadingIconDeSelected.color = deSelectedColor;
 
-        PostGame_DownloadingIconSelected.color = colorWhite;
-        PostGame_DownloadingIconDeSelected.color = colorBlack;
+        PostGame_DownloadingIconSelected.color = selectedColor;
+        PostGame_DownloadingIconDeSelected.color = deSelectedColor;
     }
 
     public void ResetColors()
