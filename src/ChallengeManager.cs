@@ -94,7 +94,7 @@ public class ChallengeManager
     /// <summary>
     /// Gives the save key "&lt;entry&gt;_IS_PASSED". Renaming an enum value orphans existing saves.
     /// </summary>
-    public string GetChallengeString(Leaderboard leaderboardEntry)
+    public static string GetChallengeString(Leaderboard leaderboardEntry)
     {
         return leaderboardEntry + "_IS_PASSED";
     }

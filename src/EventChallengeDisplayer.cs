@@ -12,7 +12,7 @@ public class EventChallengeDisplayer
         string challenge = "Challenge: " + EventChallengeManager.GetChallengeScore(leaderboard) + " " + Localization.getString("txt_pts");
         if (hasPlayed)
         {
-            bool passed = SaveGame.GetInt(EventChallengeProgress.GetPassedKey(leaderboard), 0) == 1;
+            bool passed = SaveGame.GetInt(ChallengeManager.GetChallengeString(leaderboard), 0) == 1;
             challenge += passed ? " - passed" : " - not passed";
         }
         GameObject.Find("PreGame/Challenge").GetComponent<Text>().text = challenge;

@@ -41,7 +41,7 @@ public class EventChallengeManager
     {
         if (score >= GetChallengeScore(currentEvent))
         {
-            SaveGame.SetInt(EventChallengeProgress.GetPassedKey(currentEvent), 1);
+            SaveGame.SetInt(ChallengeManager.GetChallengeString(currentEvent), 1);
             EventChallengeProgress.CheckAllNightEventUnlocks();
         }
     }

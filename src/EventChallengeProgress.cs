@@ -28,20 +28,12 @@ public static class EventChallengeProgress
     public static readonly int World_4_Num_Event_Challenges = WorldEvents[3].Length;
     public static readonly int World_5_Num_Event_Challenges = WorldEvents[4].Length;
 
-    /// <summary>
-    /// The key that ChallengeManager.GetChallengeString gives for the event.
-    /// </summary>
-    public static string GetPassedKey(Leaderboard leaderboardEntry)
-    {
-        return leaderboardEntry + "_IS_PASSED";
-    }
-
     public static int GetNumberEventChallengesCompleteInCurrentWorld(int worldIndex)
     {
         int passed = 0;
         foreach (Leaderboard entry in WorldEvents[worldIndex])
         {
-            if (SaveGame.GetInt(GetPassedKey(entry), 0) == 1)
+            if (SaveGame.GetInt(ChallengeManager.GetChallengeString(entry), 0) == 1)
             {
                 passed++;
             }

@@ -257,7 +257,7 @@ public class MenuTests : SceneHost
         EngineLoop.Reset();
         SaveGame.SetInt(PlayerPrefsConstants.HAS_COMPLETED_GAME, 1);
         foreach (Leaderboard entry in EventChallengeProgress.WorldEvents[4])
-            SaveGame.SetInt(EventChallengeProgress.GetPassedKey(entry), 1);
+            SaveGame.SetInt(ChallengeManager.GetChallengeString(entry), 1);
         EventChallengeProgress.CheckAllNightEventUnlocks();
         Assert.Equal(1, SaveGame.GetInt(PlayerPrefsConstants.WORLD_5_NIGHT_EVENT_UNLOCKED));
         Assert.Equal(0, SaveGame.GetInt(PlayerPrefsConstants.WORLD_4_NIGHT_EVENT_UNLOCKED));
